@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class CheckingRendering : MonoBehaviour
+{
+	public GameObject lifebar1;
+
+	private Renderer isVisibleObjet;
+
+	private void Start()
+	{
+		this.isVisibleObjet = base.gameObject.GetComponent<Renderer>();
+	}
+
+	private void Update()
+	{
+		Vector3 vector = Camera.main.WorldToViewportPoint(base.gameObject.transform.position);
+		// Visible only when in front of the camera (z > 0) and strictly inside the 0..1 viewport
+		// on both axes.
+		bool flag = vector.z > 0f && vector.x > 0f && vector.x < 1f && vector.y > 0f && vector.y < 1f;
+		if (flag)
+		{
+			if (this.lifebar1 != null)
+			{
+				this.lifebar1.SetActive(true);
+			}
+		}
+		else if (this.lifebar1 != null)
+		{
+			this.lifebar1.SetActive(false);
+		}
+	}
+}
