@@ -35,7 +35,7 @@ public class HeliFire : MonoBehaviour
 		{
 			this.clone = (UnityEngine.Object.Instantiate(this.helibullet, this.gun.transform.position, this.gun.transform.rotation) as Rigidbody);
 			this.clone.AddForce(base.transform.forward * 25000f);
-			UnityEngine.Object.Destroy(this.clone, 0.4f);
+			UnityEngine.Object.Destroy(this.clone.gameObject, 0.4f);
 			this.nextfire = Time.time + this.firerate;
 			this.flash.SetActive(true);
 			// Damage is applied per shot here, not by the bullet; the player's one-second lock
