@@ -176,7 +176,7 @@ public static class Program
 			HeliFire heli = New(name, x, 80f, tag, typeof(HeliFire)).GetComponent<HeliFire>();
 			heli.helibullet = bullet;
 			heli.gun = heli.transform;
-			heli.firerate = 1f;
+			heli.firerate = 1.5f;
 			heli.flash = Hidden(name + "flash");
 			heli.target = player.transform;
 			New(name + "fan", x, 80f, "Untagged", typeof(RotateFan));
