@@ -37,9 +37,9 @@ public class EnemyShooting : MonoBehaviour
 
 	public void Notfiring()
 	{
-		// Toggles rather than clears: 0.1 s after Shooting sets firing true, this flips it false
-		// and hides the flash.
-		this.firing = !this.firing;
+		// Clears rather than toggles: 0.1 s after Shooting, firing ends and the flash is hidden, however many
+		// shots are still pending.
+		this.firing = false;
 		if (this.firing)
 		{
 			this.flash.SetActive(true);

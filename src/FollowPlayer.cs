@@ -86,6 +86,10 @@ public class FollowPlayer : MonoBehaviour
 					this.anim.Play("roar");
 					base.Invoke("RunToPlayer", 1f);
 				}
+				else
+				{
+					this.agent.destination = this.target.position;
+				}
 				this.spc.enabled = false;
 			}
 		}
@@ -107,7 +111,7 @@ public class FollowPlayer : MonoBehaviour
 				// DeEffect at 0.49 s runs just before TheEnd at 0.5 s, hiding the death effects.
 				base.Invoke("TheEnd", 0.5f);
 				base.Invoke("DeEffect", 0.49f);
-				this.speed = 0f;
+				this.agent.speed = 0f;
 			}
 		}
 	}

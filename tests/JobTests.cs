@@ -186,6 +186,10 @@ public class JobTests
 		Play("wait 1");
 		Assert.Equal("run", Get<Animation>("lion").playing);
 		Assert.True(Get("lion").transform.position.z < 20f);
+		Play("wait 0.6");
+		Get("Player").transform.position = new Vector3(10f, 0f, 0f);
+		Play("wait 0.02");
+		Assert.Equal(Get("Player").transform.position, Get<NavMeshAgent>("lion").destination);
 		while (Get<Animation>("lion").playing != "jumpAttack")
 		{
 			Play("wait 0.02");
@@ -220,6 +224,11 @@ public class JobTests
 		Play("wait 0.02");
 		Assert.True(Get<AIChecking>("soldier").enabled);
 		Assert.False(Get<Animator>("soldier").bools["fire"]);
+		Get("Player").transform.position = Get("soldier").transform.position + new Vector3(0f, 0f, -2f);
+		Play("wait 0.04");
+		Get("Player").transform.position = new Vector3(0f, 0f, -100f);
+		Play("wait 0.2");
+		Assert.False(Get<EnemyShooting1>("soldier").firing || Get("soldierflash").activeSelf);
 	}
 
 	[Fact]
@@ -231,6 +240,8 @@ public class JobTests
 		Assert.True(Get<EnemyShooting>("gunner").firing);
 		Play("wait 0.12");
 		Assert.False(Get<EnemyShooting>("gunner").firing);
+		Play("send gunner Shooting", "wait 0.02", "send gunner Shooting", "wait 0.2");
+		Assert.False(Get<EnemyShooting>("gunner").firing || Get("gunnerflash").activeSelf);
 	}
 
 	[Fact]
