@@ -30,8 +30,8 @@ public class FollowPlayer1 : MonoBehaviour
 
 	private void Update()
 	{
-		// Ranges are ints here, cast to float to compare with the distance.
-		if ((Vector3.Distance(base.transform.position, this.target.position) < (float)this.maxRange && Vector3.Distance(base.transform.position, this.target.position) > (float)this.minRange) || this.check)
+		// Ranges are ints here, compared with the float distance.
+		if ((Vector3.Distance(base.transform.position, this.target.position) < this.maxRange && Vector3.Distance(base.transform.position, this.target.position) > this.minRange) || this.check)
 		{
 			if (!UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart)
 			{
@@ -47,7 +47,7 @@ public class FollowPlayer1 : MonoBehaviour
 			// starts.
 			base.gameObject.GetComponent<AIChecking>().enabled = false;
 		}
-		if (Vector3.Distance(base.transform.position, this.target.position) <= (float)this.minRange && !UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart)
+		if (Vector3.Distance(base.transform.position, this.target.position) <= this.minRange && !UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart)
 		{
 			base.gameObject.GetComponent<EnemyShooting1>().Shooting();
 			this.Shoot.SetBool("fire", true);
@@ -58,7 +58,7 @@ public class FollowPlayer1 : MonoBehaviour
 			// Clearing check ends the forced chase, so only the range test decides from here on.
 			this.check = false;
 		}
-		if (Vector3.Distance(base.transform.position, this.target.position) > (float)this.maxRange)
+		if (Vector3.Distance(base.transform.position, this.target.position) > this.maxRange)
 		{
 			// Beyond maxRange the AIChecking behaviour takes over again and the fire animation
 			// stops.

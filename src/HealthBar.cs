@@ -13,7 +13,7 @@ public class HealthBar : MonoBehaviour
 		if (this.target != null)
 		{
 			// Slider max is the target's hp at start, so a full bar means undamaged.
-			base.gameObject.GetComponent<Slider>().maxValue = (float)this.target.GetComponent<DamageManager>().hp;
+			base.gameObject.GetComponent<Slider>().maxValue = this.target.GetComponent<DamageManager>().hp;
 		}
 	}
 
@@ -28,7 +28,7 @@ public class HealthBar : MonoBehaviour
 				Vector3 vector = Camera.main.WorldToScreenPoint(new Vector3(this.target.transform.position.x, this.target.transform.position.y + this.position, this.target.transform.position.z));
 				base.transform.position = vector;
 			}
-			base.gameObject.GetComponent<Slider>().value = (float)this.target.GetComponent<DamageManager>().hp;
+			base.gameObject.GetComponent<Slider>().value = this.target.GetComponent<DamageManager>().hp;
 		}
 		// Unity reports a destroyed target as null, so the bar removes itself with it.
 		if (this.target == null)

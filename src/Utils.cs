@@ -5,11 +5,11 @@ public class Utils
 	// Lengths are laid out for an 800 x 480 screen and scaled to the current one.
 	public static float getX(float x)
 	{
-		return x * (float)Screen.width / 800f;
+		return x * Screen.width / 800f;
 	}
 
 	public static float getY(float y)
 	{
-		return y * (float)Screen.height / 480f;
+		return y * Screen.height / 480f;
 	}
 }
