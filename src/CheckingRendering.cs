@@ -13,11 +13,10 @@ public class CheckingRendering : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 vector = Camera.main.WorldToViewportPoint(base.gameObject.transform.position);
+		Vector3 viewportPoint = Camera.main.WorldToViewportPoint(base.gameObject.transform.position);
 		// Visible only when in front of the camera (z > 0) and strictly inside the 0..1 viewport
 		// on both axes.
-		bool flag = vector.z > 0f && vector.x > 0f && vector.x < 1f && vector.y > 0f && vector.y < 1f;
-		if (flag)
+		if (viewportPoint.z > 0f && viewportPoint.x > 0f && viewportPoint.x < 1f && viewportPoint.y > 0f && viewportPoint.y < 1f)
 		{
 			if (this.lifebar1 != null)
 			{

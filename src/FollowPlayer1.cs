@@ -37,11 +37,10 @@ public class FollowPlayer1 : MonoBehaviour
 			{
 				base.transform.LookAt(this.target);
 				this.spc.enabled = false;
-				Vector3 vector = this.myself.TransformDirection(Vector3.forward);
-				Vector3 vector2 = this.target.transform.position - this.myself.position;
+				Vector3 direction = this.target.transform.position - this.myself.position;
 				// Moves straight at the target at speed units per second, scaled by frame time.
-				vector2 = vector2.normalized * this.speed;
-				this.cc.Move(vector2 * Time.deltaTime);
+				direction = direction.normalized * this.speed;
+				this.cc.Move(direction * Time.deltaTime);
 			}
 			// Requires an AIChecking component, and runs even while paused or before the game
 			// starts.

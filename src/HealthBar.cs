@@ -25,8 +25,7 @@ public class HealthBar : MonoBehaviour
 			{
 				// position is a world-space height above the target, turned into screen pixels for
 				// the overlay.
-				Vector3 vector = Camera.main.WorldToScreenPoint(new Vector3(this.target.transform.position.x, this.target.transform.position.y + this.position, this.target.transform.position.z));
-				base.transform.position = vector;
+				base.transform.position = Camera.main.WorldToScreenPoint(new Vector3(this.target.transform.position.x, this.target.transform.position.y + this.position, this.target.transform.position.z));
 			}
 			base.gameObject.GetComponent<Slider>().value = this.target.GetComponent<DamageManager>().hp;
 		}
