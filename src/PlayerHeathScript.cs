@@ -19,12 +19,12 @@ public class PlayerHeathScript : MonoBehaviour
 		}
 	}
 
-	public void PlayerHealth(int _health)
+	public void PlayerHealth(int damage)
 	{
 		// Damage lock: after a hit, further calls of any amount are ignored for one second.
 		if (!this.isFiring)
 		{
-			this.health -= _health;
+			this.health -= damage;
 			Debug.Log("health - " + this.health);
 			this.isFiring = true;
 			base.StartCoroutine(this.EnemyFiring(1f));
