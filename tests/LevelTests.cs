@@ -11,7 +11,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test loads the level through the start's scene list and types the start's commands, as a player would.
-public class JobTests
+public class LevelTests
 {
 	static readonly string[] killers = { "lion", "soldier", "runaway", "tiger", "heli", "heli1", "hostage" };
 
